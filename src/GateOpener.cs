@@ -1,0 +1,61 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Opens both doors once all four element names, fire, air, water and earth, have been reported.
+/// </summary>
+public class GateOpener : MonoBehaviour
+{
+    [SerializeField] GameObject GateDoorLeft;
+    [SerializeField] GameObject GateDoorRight;
+    bool fire;
+    bool air;
+    bool water;
+    bool earth;
+    int elemnetsChecked = 0;
+    public void CheckBool(string element)
+    {
+        // Each element counts once, so repeated reports never push the count past 4.
+        if (element == "fire" && !fire)
+        {
+            fire = true;
+            elemnetsChecked++;
+        }
+        if (element == "air" && !air)
+        {
+            air = true;
+            elemnetsChecked++;
+        }
+        if (element == "water" && !water)
+        {
+            water = true;
+            elemnetsChecked++;
+        }
+        if (element == "earth" && !earth)
+        {
+            earth = true;
+            elemnetsChecked++;
+        }
+        if (elemnetsChecked == 4)
+        {
+            StartCoroutine(OpenGates());
+        }
+    }
+
+    IEnumerator OpenGates()
+    {
+        float rotationDuration = 20f;
+        float elapsedTime = 0f;
+        // elapsedTime sums degrees turned, not seconds: at 20 degrees per second each door turns
+        // about 90 degrees in roughly 4.5 seconds.
+        while (elapsedTime < 90)
+        {
+            float step = rotationDuration * Time.deltaTime;
+            GateDoorLeft.transform.Rotate(0, -step, 0, Space.Self);
+            GateDoorRight.transform.Rotate(0, step, 0, Space.Self);
+            elapsedTime += step;
+            yield return null;
+        }
+    }
+}
