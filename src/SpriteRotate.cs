@@ -13,8 +13,8 @@ public class SpriteRotate : MonoBehaviour
         {
             Debug.LogError("SpriteRenderer not found!");
             enabled = false;
+            return;
         }
-        // Runs even after a missing renderer is reported, so that case still throws here.
         spriteRenderer.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
