@@ -37,10 +37,11 @@ public class Level
         Make("Floor", 0, -0.5f, 45).AddComponent<BoxCollider>().size = new Vector3(12, 1, 102);
 
         // The player stands at the start, looking north.
-        player = Make("Player", 0, 0.5f, 0);
+        player = Make("Player", 0, 1, 0);
         player.tag = "Player";
         player.AddComponent<Rigidbody>();
-        player.AddComponent<SphereCollider>();
+        // The scripts take the pivot to stand a metre above the ground.
+        player.AddComponent<SphereCollider>().radius = 1;
         cameraHolder = Make("Camera Holder", 0, 0.6f, 0, player.transform).transform;
         GameObject camera = Make("Main Camera", 0, 0, 0, cameraHolder);
         camera.tag = "MainCamera";

@@ -1,2 +1,5 @@
-// The example host: loads the level and plays it from keys typed on standard input.
-Runner.Run(new Level(), System.Console.In, System.Console.Out);
+// The example host: loads the level, runs its first frame (the scripts start and the intro shows) and plays it
+// from keys typed on standard input.
+Level level = new Level();
+UnityEngine.Engine.Frame();
+Runner.Run(level, System.Console.In, System.Console.Out);

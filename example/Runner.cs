@@ -16,7 +16,6 @@ public static class Runner
         bool quit = false;
         Action onQuit = () => quit = true;
         Application.quitting += onQuit;
-        Engine.Frame();
         output.WriteLine(Screen(level));
         for (string line; !quit && (line = input.ReadLine()) != null;)
         {
@@ -74,5 +73,5 @@ public static class Runner
     static string Name(Sprite sprite) => sprite ? sprite.texture.name : "-";
 
     // Degrees from -180 to 180, whole.
-    static string Signed(float degrees) => ((degrees > 180 ? degrees - 360 : degrees)).ToString("F0");
+    static int Signed(float degrees) => (int)MathF.Round(degrees > 180 ? degrees - 360 : degrees);
 }
