@@ -24,10 +24,8 @@ public class Level
     public GateOpener gate;
     public Transform leftDoor, rightDoor;
     public Checkpoint[] checkpoints = new Checkpoint[2];
-    public Magnet magnet;
     public Rigidbody magneticBody;
     public SlideShowManager slideShow;
-    public SceneTrigger sceneTrigger;
     public GameObject fade;
     public SpriteRotate billboard;
 
@@ -128,7 +126,7 @@ public class Level
         // A fixed magnet east of the route and a loose magnetic body of the other type north of it.
         GameObject block = Make("Magnet", 4.5f, 0.5f, 66);
         block.AddComponent<BoxCollider>();
-        magnet = block.AddComponent<Magnet>();
+        block.AddComponent<Magnet>();
         GameObject body = Make("Magnetic Body", 4.5f, 0.5f, 69.5f);
         magneticBody = body.AddComponent<Rigidbody>();
         body.AddComponent<SphereCollider>(); // the magnet's range, which Magnet.Start makes a trigger
@@ -138,7 +136,7 @@ public class Level
         // A slide before the gate, and the last slideshow behind it.
         GameObject hint = Make("Scene Trigger", 0, 0.5f, 78);
         Trigger(hint, 3);
-        sceneTrigger = Wire(hint.AddComponent<SceneTrigger>(), "scene", new Scene { textures = new[] { Texture("gate ahead") } }, "slideShowManager", slideShow);
+        Wire(hint.AddComponent<SceneTrigger>(), "scene", new Scene { textures = new[] { Texture("gate ahead") } }, "slideShowManager", slideShow);
         GameObject end = Make("End Trigger", 0, 0.5f, 90);
         Trigger(end, 3);
         Wire(end.AddComponent<EndTrigger>(), "scene", new Scene { textures = new[] { Texture("ending") }, End = true }, "slideShowManager", slideShow);

@@ -101,11 +101,12 @@ public static class Physics
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
     {
         hitInfo = default;
+        direction = direction.normalized;
         float nearest = maxDistance;
         bool found = false;
         foreach (Collider c in Colliders().Where(c => !c.isTrigger && (c.ClosestPoint(origin) - origin).magnitude > 0))
         {
-            if (c.Raycast(origin, direction.normalized, out float distance, out Vector3 normal) && distance <= nearest)
+            if (c.Raycast(origin, direction, out float distance, out Vector3 normal) && distance <= nearest)
             {
                 nearest = distance;
                 hitInfo.normal = normal;
