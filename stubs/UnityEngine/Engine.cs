@@ -147,7 +147,7 @@ public static class Engine
     public static void Frame()
     {
         frame++;
-        List<MonoBehaviour> live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+        List<MonoBehaviour> live = Object.FindObjectsByType<MonoBehaviour>(FindObjectsSortMode.None).Where(b => b.enabled).ToList();
         foreach (MonoBehaviour b in live.Where(b => !b.started && Live(b)))
         {
             b.started = true;
