@@ -47,9 +47,9 @@ public class Level
         walkingSound = player.AddComponent<AudioSource>();
         jumpSound = player.AddComponent<AudioSource>();
         controller = Wire(player.AddComponent<PlayerController>(), "cameraHolder", cameraHolder, "WalkingSound", walkingSound, "JumpSound", jumpSound);
-        // The scripts scale velocity by the frame time: these walk 3 and sprint 5 metres a second, and jump a metre.
-        controller.walkSpeed = 150;
-        controller.sprintSpeed = 250;
+        // These walk 3 and sprint 5 metres a second, and jump a metre.
+        controller.walkSpeed = 3;
+        controller.sprintSpeed = 5;
         controller.jumpForce = 30;
         playerMagnet = player.AddComponent<PlayerMagnet>();
 

@@ -28,7 +28,7 @@ public class InvSlot : MonoBehaviour
     public void RemoveHead()
     {
         GetComponent<UnityEngine.UI.Image>().enabled = false;
-        // head keeps its old reference after removal, so name lookups can still match this slot.
+        // head keeps its old reference after removal; lookups pass over slots that are not occupied.
         isOccupied = false;
     }
 }

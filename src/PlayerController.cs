@@ -79,7 +79,7 @@ public class PlayerController : MonoBehaviour
         ApplySlopeCorrection(ref cameraRelativeMove);
 
         // Apply movement via Rigidbody
-        rb.linearVelocity = new Vector3(cameraRelativeMove.x * Time.deltaTime, rb.linearVelocity.y, cameraRelativeMove.z * Time.deltaTime);
+        rb.linearVelocity = new Vector3(cameraRelativeMove.x, rb.linearVelocity.y, cameraRelativeMove.z);
     }
 
     private void ApplySlopeCorrection(ref Vector3 moveDirection)

@@ -45,10 +45,11 @@ public class SlideShowManager : MonoBehaviour
         }
 
         Texture2D texture = slides.Dequeue();
-        // A new sprite is created per slide; the texture is used whole.
+        // A new sprite is created per slide and destroyed when its time is up; the texture is used whole.
         slideImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
         yield return new WaitForSeconds(slideDuration);
+        Destroy(slideImage.sprite);
 
         // Chains a new coroutine per slide instead of looping.
         StartCoroutine(DisplayNextSlide());

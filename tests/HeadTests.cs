@@ -99,4 +99,17 @@ public class HeadTests : LevelTest
         Play();
         Assert.Contains("slots fire head, air head, water head, earth head", Shown);
     }
+
+    [Fact]
+    public void RemovingTwoSameNamedHeadsEmptiesBothTheirSlots()
+    {
+        Play("wait 1");
+        Head fire = level.characters[0].GetComponentInChildren<Head>();
+        level.inventory.AddHead(fire);
+        level.inventory.AddHead(fire);
+        level.inventory.RemoveHead("fire");
+        level.inventory.RemoveHead("fire");
+        Play();
+        Assert.Contains("slots -, -, -, -", Shown);
+    }
 }

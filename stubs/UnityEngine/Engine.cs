@@ -10,9 +10,12 @@ namespace UnityEngine;
 public class Object
 {
     public string name;
+    bool destroyed;
 
-    // False for null, as the engine's objects test.
-    public static implicit operator bool(Object o) => !ReferenceEquals(o, null);
+    // False for null and for destroyed objects, as the engine's objects test.
+    public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+
+    public static void Destroy(Object obj) => obj.destroyed = true;
 
     // Components on active objects, in creation order.
     public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object =>
