@@ -13,31 +13,31 @@ public class GateOpener : MonoBehaviour
     bool air;
     bool water;
     bool earth;
-    int elemnetsChecked = 0;
+    int elementsChecked = 0;
     public void CheckBool(string element)
     {
         // Each element counts once, so repeated reports never push the count past 4.
         if (element == "fire" && !fire)
         {
             fire = true;
-            elemnetsChecked++;
+            elementsChecked++;
         }
         if (element == "air" && !air)
         {
             air = true;
-            elemnetsChecked++;
+            elementsChecked++;
         }
         if (element == "water" && !water)
         {
             water = true;
-            elemnetsChecked++;
+            elementsChecked++;
         }
         if (element == "earth" && !earth)
         {
             earth = true;
-            elemnetsChecked++;
+            elementsChecked++;
         }
-        if (elemnetsChecked == 4)
+        if (elementsChecked == 4)
         {
             StartCoroutine(OpenGates());
         }
