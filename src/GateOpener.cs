@@ -45,16 +45,15 @@ public class GateOpener : MonoBehaviour
 
     IEnumerator OpenGates()
     {
-        float rotationDuration = 20f;
-        float elapsedTime = 0f;
-        // elapsedTime sums degrees turned, not seconds: at 20 degrees per second each door turns
-        // about 90 degrees in roughly 4.5 seconds.
-        while (elapsedTime < 90)
+        float rotationSpeed = 20f;
+        float angleTurned = 0f;
+        // At 20 degrees per second each door turns about 90 degrees in roughly 4.5 seconds.
+        while (angleTurned < 90)
         {
-            float step = rotationDuration * Time.deltaTime;
+            float step = rotationSpeed * Time.deltaTime;
             GateDoorLeft.transform.Rotate(0, -step, 0, Space.Self);
             GateDoorRight.transform.Rotate(0, step, 0, Space.Self);
-            elapsedTime += step;
+            angleTurned += step;
             yield return null;
         }
     }
