@@ -33,14 +33,14 @@ public class InventoryUIManager : MonoBehaviour
     public void RemoveHead(Head head)
     {
         // Find the InventorySlot occupied by the head
-        InvSlot foundHead = InvSlots.Find(i => i.isOccupied && i.head.Name == head.Name);
+        InvSlot foundSlot = InvSlots.Find(i => i.isOccupied && i.head.Name == head.Name);
 
         // Nothing to remove if no slot holds the head
-        if (!foundHead)
+        if (!foundSlot)
         {
             return;
         }
 
-        foundHead.RemoveHead();
+        foundSlot.RemoveHead();
     }
 }
