@@ -142,7 +142,7 @@ public class PlayerController : MonoBehaviour
             return;
         }
         // Stops horizontal drift and any fall at the moment input is disabled.
-        rb.linearVelocity = new Vector3(0, 0, 0);
+        rb.linearVelocity = Vector3.zero;
     }
 
     public void EnableMovement()
