@@ -31,7 +31,7 @@ public class Head : MonoBehaviour
     /// Creates a new sprite object under the given transform, centred on it; each call makes
     /// another object.
     /// </summary>
-    public void Display(Transform transform)
+    public void Display(Transform parent)
     {
         // Create a new GameObject with a SpriteRenderer and set the Sprite
         headImageObject = new GameObject(Name); // Set the object name
@@ -39,7 +39,7 @@ public class Head : MonoBehaviour
         spriteRenderer.sprite = Image;
 
         // Optionally, parent the new GameObject to the passed transform (e.g., the altar)
-        headImageObject.transform.SetParent(transform);
+        headImageObject.transform.SetParent(parent);
 
         // Optionally, set the position to zero in local space (if needed)
         headImageObject.transform.localPosition = Vector3.zero;
