@@ -13,7 +13,6 @@ public class Head : MonoBehaviour
     // Create the head sprite on start
     public void Start()
     {
-        // This part now just assigns the sprite directly, it doesn't need to create the UI element.
         Image = Sprite.Create(Texture, new Rect(0, 0, Texture.width, Texture.height), new Vector2(0.5f, 0.5f));
     }
 
